@@ -11,15 +11,14 @@ namespace UnityEngine {
 		
 		public static void Frame () {
 			GUI.shown.Clear();
-			foreach(MonoBehaviour behaviour in behaviours.ToArray())
+			foreach(MonoBehaviour behaviour in behaviours)
 				if(!behaviour.started) {
 					behaviour.started = true;
 					behaviour.Call("Start");
 				}
-			foreach(MonoBehaviour behaviour in behaviours.ToArray())
-				behaviour.Call("Update");
-			foreach(MonoBehaviour behaviour in behaviours.ToArray())
-				behaviour.Call("OnGUI");
+			foreach(string message in new[] { "Update", "OnGUI" })
+				foreach(MonoBehaviour behaviour in behaviours)
+					behaviour.Call(message);
 			Time.time += Time.deltaTime;
 			//A press and a click last one frame
 			Input.buttons.Clear();

@@ -114,9 +114,7 @@ namespace UnityEngine {
 			Vector3 position = transform.position + motion;
 			float depth = Vector3.Dot(position, Engine.groundNormal);
 			isGrounded = depth <= 0f;
-			if(isGrounded)
-				position = position - Engine.groundNormal * depth;
-			transform.position = position;
+			transform.position = isGrounded ? position - Engine.groundNormal * depth : position;
 			if(isGrounded)
 				gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { normal = Engine.groundNormal });
 		}
