@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs look, walk, gravity, head-bob and the pause menu in one Update, reading input even while
-/// paused.
+/// Runs look, walk, gravity, head-bob and the pause menu in one Update, taking no walk or look input
+/// while paused.
 /// </summary>
 public class PlayerScript : MonoBehaviour {
 	
@@ -118,8 +118,8 @@ public class PlayerScript : MonoBehaviour {
 		this.audio.volume = Mathf.InverseLerp(0f, forwardWalkSpeed, horizontalMovement.magnitude);
 		
 		
-		//Horizontal
-		targetHorizontalMovement = new Vector3(Mathf.Clamp(Input.GetAxis("Horizontal"), -1, 1) * sideWalkSpeed, 0f, Mathf.Clamp(Input.GetAxis("Vertical"), -1, 1) * forwardWalkSpeed);
+		//Horizontal, none in the menu
+		targetHorizontalMovement = pause ? Vector3.zero : new Vector3(Mathf.Clamp(Input.GetAxis("Horizontal"), -1, 1) * sideWalkSpeed, 0f, Mathf.Clamp(Input.GetAxis("Vertical"), -1, 1) * forwardWalkSpeed);
 
 		//Smooth walking, progressively ramp up/down instead of instant motion
 		horizontalMovement = Vector3.SmoothDamp(horizontalMovement, targetHorizontalMovement, ref movementV, walkSmooth);
@@ -139,11 +139,13 @@ public class PlayerScript : MonoBehaviour {
 		
 		
 		//Smooth Camera motion
-		//Track where we've been looking in x and y axis
-		targetXLook += Input.GetAxis("Mouse X") * xLookSpeed * lookSensitivity;
+		//Track where we've been looking in x and y axis, not in the menu
+		if(!pause)
+			targetXLook += Input.GetAxis("Mouse X") * xLookSpeed * lookSensitivity;
 		// Multiplied by -1 so moving the mouse up tilts the camera up, since positive X rotation
 		// pitches down.
-		targetYLook += Input.GetAxis("Mouse Y") * yLookSpeed * lookSensitivity * -1;
+		if(!pause)
+			targetYLook += Input.GetAxis("Mouse Y") * yLookSpeed * lookSensitivity * -1;
 		
 		//Target Rotation for Y, so y doesn't exceed looking straight up or down
 		targetYLook = Mathf.Clamp(targetYLook, -maxYLook, maxYLook);

@@ -119,8 +119,11 @@ public class JobTests {
 	public void PauseOpensAndClosesTheMenu () {
 		Assert.DoesNotContain("menu:", scene.Run(""));
 		Assert.True(Screen.lockCursor);
-		Assert.Contains("menu: Audio Volume 0.75 FOV 60.00 Look Sensitivity 0.50 [Quit]", scene.Run("Pause"));
+		Assert.Contains("menu: Audio Volume 0.75 FOV 60.00 Look Sensitivity 0.50 [Quit]", scene.Run("Pause;60;Vertical=1;Mouse X=1;Mouse Y=1"));
 		Assert.False(Screen.lockCursor);
+		//The menu takes no walk or look
+		Near(new Vector3(), scene.player.transform.position);
+		Near(Vector3.forward, scene.playerCamera.transform.forward);
 		Assert.DoesNotContain("menu:", scene.Run("Pause"));
 		Assert.True(Screen.lockCursor);
 	}
