@@ -97,7 +97,7 @@ public class JobTests {
 		Assert.InRange(scene.player.antenaTransform.localPosition.x, 0.01f, 1f);
 		scene.Run("300");
 		Near(Vector3.forward, scene.player.headSwivel.localRotation * Vector3.forward);
-		Near(new Vector3(), scene.player.jawTransform.localPosition);
+		Near(Vector3.zero, scene.player.jawTransform.localPosition);
 	}
 	
 	[Fact]
@@ -122,7 +122,7 @@ public class JobTests {
 		Assert.Contains("menu: Audio Volume 0.75 FOV 60.00 Look Sensitivity 0.50 [Quit]", scene.Run("Pause;60;Vertical=1;Mouse X=1;Mouse Y=1"));
 		Assert.False(Screen.lockCursor);
 		//The menu takes no walk or look
-		Near(new Vector3(), scene.player.transform.position);
+		Near(Vector3.zero, scene.player.transform.position);
 		Near(Vector3.forward, scene.playerCamera.transform.forward);
 		Assert.DoesNotContain("menu:", scene.Run("Pause"));
 		Assert.True(Screen.lockCursor);
@@ -162,7 +162,7 @@ public class JobTests {
 		Transform sky = scene.sky.transform, view = scene.playerCamera.transform;
 		Near(view.forward, sky.forward);
 		Near(view.up, sky.up);
-		Near(new Vector3(), sky.position);
+		Near(Vector3.zero, sky.position);
 		Assert.InRange(view.position.magnitude, 0.1f, 100f);
 	}
 }
