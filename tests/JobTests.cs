@@ -1,4 +1,4 @@
-// One test a job of shared/jobs.md, through the example's scene, then the rules the jobs rest on.
+// One test a job of the scripts, through the example's scene, then the rules the jobs rest on.
 using System;
 using UnityEngine;
 using Xunit;
